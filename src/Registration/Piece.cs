@@ -55,5 +55,6 @@ public static class Piece
         Trough.Category.Set(PieceManager.BuildPieceCategory.Misc);
         Trough.Crafting.Set(PieceManager.CraftingTable.Workbench);
         Trough.SpecialProperties = new PieceManager.SpecialProperties { NoConfig = false };
+        AutoFeeder.SetAsAutoFeeder(Trough.Prefab);
     }
 }

@@ -1,8 +1,7 @@
 // Replacement for the CreatureManager library: loads creatures from an embedded bundle (through
 // ItemManager's loader) and, when ObjectDB starts, gives each its tameability, faction, food
-// items, drops and, where CanSpawn, spawn data. Only the members that src/ calls; settings with
-// no game field here (ConfigurationEnabled, spawn time, global key, spawn area, forest) are kept
-// as set.
+// items, drops and, where CanSpawn, spawn data (biome, weather, altitude, group size, interval,
+// chance, maximum). Only the members that src/ calls; the other settings are kept as set.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,8 +48,8 @@ namespace CreatureManager
 
     public class Drop
     {
-        public Range Amount = new(1f, 1f);
-        public float DropChance = 100f;
+        public Range Amount;
+        public float DropChance;
     }
 
     public class DropList
@@ -66,26 +65,18 @@ namespace CreatureManager
         private static readonly Dictionary<Weather, string> Environments = new() { [Weather.ClearSkies] = "Clear" };
 
         public readonly DropList Drops = new();
-        public bool ConfigurationEnabled = true;
-        public bool CanSpawn = true;
-        public bool CanBeTamed;
+        public bool ConfigurationEnabled, CanSpawn, CanBeTamed, CanHaveStars, AttackImmediately;
         public Character.Faction Faction;
-        public string FoodItems = "";
+        public string FoodItems;
         public SpawnTime SpecificSpawnTime;
-        public Range RequiredAltitude = new(5f, 1000f);
-        public Range RequiredOceanDepth = new(0f, 0f);
+        public Range RequiredAltitude, RequiredOceanDepth, GroupSize;
         public GlobalKey RequiredGlobalKey;
-        public Heightmap.Biome Biome = Heightmap.Biome.Meadows;
+        public Heightmap.Biome Biome;
         public SpawnArea SpecificSpawnArea;
-        public Range GroupSize = new(1f, 1f);
-        public int CheckSpawnInterval = 600;
-        public float SpawnChance = 100f;
+        public int CheckSpawnInterval, Maximum;
+        public float SpawnChance, SpawnAltitude;
         public Forest ForestSpawn;
         public Weather RequiredWeather;
-        public float SpawnAltitude = 0.5f;
-        public bool CanHaveStars = true;
-        public bool AttackImmediately;
-        public int Maximum = 1;
 
         static Creature() => ItemManager.PrefabManager.Prefix(typeof(ObjectDB), "Awake", typeof(Creature), nameof(SetUpCreatures));
 
@@ -130,16 +121,11 @@ namespace CreatureManager
                     m_requiredEnvironments = new List<string> { Environments[creature.RequiredWeather] },
                     m_minAltitude = creature.RequiredAltitude.min,
                     m_maxAltitude = creature.RequiredAltitude.max,
-                    m_minOceanDepth = creature.RequiredOceanDepth.min,
-                    m_maxOceanDepth = creature.RequiredOceanDepth.max,
                     m_groupSizeMin = (int)creature.GroupSize.min,
                     m_groupSizeMax = (int)creature.GroupSize.max,
                     m_spawnInterval = creature.CheckSpawnInterval,
                     m_spawnChance = creature.SpawnChance,
-                    m_maxSpawned = creature.Maximum,
-                    m_groundOffset = creature.SpawnAltitude,
-                    m_maxLevel = creature.CanHaveStars ? 3 : 1,
-                    m_huntPlayer = creature.AttackImmediately
+                    m_maxSpawned = creature.Maximum
                 });
             }
         }

@@ -140,7 +140,7 @@ public class Procreation : MonoBehaviour
 {
     public Character m_character;
     public ZNetView m_nview;
-    public float m_updateInterval = 10f;
+    private const float UpdateInterval = 10f;
     private Tameable m_tameable;
     private float m_nextDue;
 
@@ -159,7 +159,7 @@ public class Procreation : MonoBehaviour
     public bool IsDue()
     {
         if (Time.time < m_nextDue) return false;
-        m_nextDue = Time.time + m_updateInterval;
+        m_nextDue = Time.time + UpdateInterval;
         return true;
     }
 
@@ -174,9 +174,8 @@ public class SpawnSystem
         public GameObject m_prefab;
         public Heightmap.Biome m_biome;
         public List<string> m_requiredEnvironments;
-        public float m_minAltitude, m_maxAltitude, m_minOceanDepth, m_maxOceanDepth, m_spawnInterval, m_spawnChance, m_groundOffset;
-        public int m_groupSizeMin, m_groupSizeMax, m_maxSpawned, m_maxLevel;
-        public bool m_huntPlayer;
+        public float m_minAltitude, m_maxAltitude, m_spawnInterval, m_spawnChance;
+        public int m_groupSizeMin, m_groupSizeMax, m_maxSpawned;
     }
 
     /// <summary>Counts the live instances of the prefab within range; with procreationOnly, those ready to procreate.</summary>
@@ -358,7 +357,7 @@ public class CookingStation : MonoBehaviour
     {
         public ItemDrop m_from;
         public ItemDrop m_to;
-        public float m_cookTime = 10f;
+        public float m_cookTime;
     }
 }
 
@@ -370,7 +369,7 @@ public class Fermenter : MonoBehaviour
     {
         public ItemDrop m_from;
         public ItemDrop m_to;
-        public int m_producedItems = 4;
+        public int m_producedItems;
     }
 }
 
@@ -433,7 +432,7 @@ public class MessageHud
 {
     public enum MessageType
     {
-        Center = 2
+        Center
     }
 
     public static readonly MessageHud instance = new();
@@ -452,7 +451,7 @@ public class Localization
 
 public class AudioMan : MonoBehaviour
 {
-    public AudioMixer m_masterMixer = new("Master", "SFX", "Music");
+    public AudioMixer m_masterMixer = new("Master", "SFX");
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Awake() { }

@@ -197,7 +197,6 @@ public class Heightmap
     [System.Flags]
     public enum Biome
     {
-        None = 0,
         Meadows = 1
     }
 }
@@ -312,7 +311,7 @@ public class ObjectDB : MonoBehaviour
 public class Recipe : UnityEngine.Object
 {
     public ItemDrop m_item;
-    public int m_amount = 1;
+    public int m_amount;
     public CraftingStation m_craftingStation;
     public int m_minStationLevel = 1;
     public Piece.Requirement[] m_resources;
@@ -414,7 +413,7 @@ public class ItemDrop : MonoBehaviour
     public class ItemData
     {
         public GameObject m_dropPrefab;
-        public int m_stack = 1;
+        public int m_stack;
         public int m_quality = 1;
         public SharedData m_shared = new();
 

@@ -50,8 +50,8 @@ namespace ItemManager
         public readonly LocalizeKey Description = new();
         public readonly CraftingStationList Crafting = new();
         public readonly RequiredResourceList RequiredItems = new();
-        public int CraftAmount = 1;
-        public Configurability Configurable = Configurability.Full;
+        public int CraftAmount;
+        public Configurability Configurable;
 
         static Item() => PrefabManager.Prefix(typeof(ObjectDB), "Awake", typeof(Item), nameof(AddToObjectDB));
 

@@ -37,11 +37,14 @@ public class Character : MonoBehaviour
     public string m_name = "";
     public Faction m_faction;
     public int m_level = 1;
+    public bool m_tamed;
     public ZNetView m_nview;
 
     public static List<Character> GetAllCharacters() => s_characters;
 
     public int GetLevel() => m_level;
+
+    public bool IsTamed() => m_tamed;
 
     private void Awake()
     {

@@ -13,6 +13,13 @@ public class PatchTests
     private static ItemDrop.ItemData Stack(string name, int amount) =>
         new() { m_dropPrefab = ZNetScene.instance.GetPrefab(name), m_stack = amount };
 
+    private static Tameable Tamed(string prefab, float x)
+    {
+        var animal = World.Spawn(prefab, x);
+        animal.GetComponent<Character>().m_tamed = true;
+        return animal.GetComponent<Tameable>();
+    }
+
     private static string Worn(GameObject creature, string slot) =>
         string.Join(",", global::Utils.FindChild(creature.transform, slot).Cast<Transform>().Select(t => t.name));
 
@@ -35,8 +42,8 @@ public class PatchTests
     public void TroughFeedsHungryAnimalsNearbyAtOnceThenEveryTenSeconds()
     {
         var x = World.NewPlace();
-        var near = World.Spawn("mc_chicken_white", x + 15f).GetComponent<Tameable>();
-        var far = World.Spawn("mc_chicken_black", x + 16f).GetComponent<Tameable>();
+        var near = Tamed("mc_chicken_white", x + 15f);
+        var far = Tamed("mc_chicken_black", x + 16f);
         var (wood, seed) = (Stack("Wood", 1), Stack("mc_seed", 3));
         World.Spawn("mc_trough", x).GetComponent<Container>().GetInventory().GetAllItems().AddRange(new[] { wood, seed });
 
@@ -45,7 +52,7 @@ public class PatchTests
         Assert.True(far.IsHungry());
         Assert.Equal((1, 2), (wood.m_stack, seed.m_stack));
 
-        var late = World.Spawn("mc_chicken_yellow", x - 5f).GetComponent<Tameable>();
+        var late = Tamed("mc_chicken_yellow", x - 5f);
         Time.Step(5f);
         Assert.True(late.IsHungry());
         Time.Step(5f);
@@ -57,7 +64,7 @@ public class PatchTests
     public void TroughOfAnotherOwnerFeedsNothing()
     {
         var x = World.NewPlace();
-        var chicken = World.Spawn("mc_chicken_white", x + 1f).GetComponent<Tameable>();
+        var chicken = Tamed("mc_chicken_white", x + 1f);
         var zdo = new ZDO("mc_trough", new Vector3(x, 0f, 0f)) { m_owner = 2 };
         var seed = Stack("mc_seed", 3);
         ZNetScene.instance.CreateObject(zdo).GetComponent<Container>().GetInventory().GetAllItems().Add(seed);
@@ -80,6 +87,7 @@ public class PatchTests
         Ready("mc_chicken_yellow");
         Ready("mc_chicken_cosmic");
         World.Spawn("mc_chicken_black", x);
+        World.Spawn("mc_chicken_yellow", x + 11f).GetComponent<Tameable>().OnConsumedItem(null);
         Assert.Equal(before + 2, Count(true));
         Assert.Equal(1, Count(false));
     }
@@ -101,6 +109,11 @@ public class PatchTests
         Assert.Equal((2, 2), Egg(x));
         Assert.Equal((3, 3), Egg(x + 4f));
         Assert.Equal((1, 0), Egg(x + 6f));
+
+        var loaded = new ZDO("mc_egg_fire", new Vector3(x, 0f, 0f));
+        loaded.Set("quality", 4);
+        ZNetScene.instance.CreateObject(loaded);
+        Assert.Equal(4, loaded.GetInt("quality"));
     }
 
     [Fact]

@@ -42,7 +42,7 @@ public class AutoFeeder : MonoBehaviour
 
                 if (Character.s_characters is null) return;
                 var hungryTameables = Character.s_characters
-                    .Where(x => x != null && Vector3.Distance(x.transform.position, transform.position) <= radius && x.GetComponent<Tameable>()?.IsHungry() == true)
+                    .Where(x => x != null && x.IsTamed() && Vector3.Distance(x.transform.position, transform.position) <= radius && x.GetComponent<Tameable>()?.IsHungry() == true)
                     .Select(x => x.GetComponent<Tameable>())
                     .Where(t => t != null);
 
@@ -69,8 +69,8 @@ public class AutoFeeder : MonoBehaviour
                         // Uses the first consumable item in inventory order, one unit per animal.
                         if (monsterAI.CanConsume(items[i]))
                         {
+                            if (t.m_nview == null || !t.m_nview.IsValid()) break;
                             _chest.GetInventory().RemoveItem(items[i], 1);
-                            if (t.m_nview == null || !t.m_nview.IsValid()) continue;
                             t.m_nview.ClaimOwnership();
                             t.OnConsumedItem(null);
                             // Allows one feeding per hungry animal per ten-second tick.

@@ -33,8 +33,8 @@ namespace MajesticChickens.Patches
     private static class SpawnSystem_GetNrOfInstances_Patch
     {
         // Runs only for procreation counts. It adds one for each creature of another breed in the
-        // same group that is ready to breed. Example: two ready white and one ready black,
-        // checking white: the original counts the whites and this adds 1.
+        // same group that is ready to breed within maxRange of center. Example: two ready white
+        // and one ready black, checking white: the original counts the whites and this adds 1.
         private static void Postfix(
             SpawnSystem __instance,
             GameObject prefab,
@@ -76,6 +76,8 @@ namespace MajesticChickens.Patches
                     if (proc == null || !proc.ReadyForProcreation()) continue;
 
                     if (baseai.gameObject == null) continue;
+
+                    if (Vector3.Distance(baseai.transform.position, center) > maxRange) continue;
 
                     string currentAiPrefabName = global::Utils.GetPrefabName(baseai.gameObject);
 

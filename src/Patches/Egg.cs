@@ -83,7 +83,8 @@ namespace MajesticChickens.Patches
 
 		/// <summary>
 		/// Levels are assigned when the object is created. Any created object whose name contains
-		/// "_egg" takes the level of the closest listed chicken.
+		/// "_egg" takes the level of the closest listed chicken, unless its ZDO already holds a
+		/// quality, as an egg loaded again does.
 		/// </summary>
 		[HarmonyPatch(typeof(ZNetScene), nameof(ZNetScene.CreateObject))]
 		private static class ZNetScene_CreateObject_Patch
@@ -98,6 +99,8 @@ namespace MajesticChickens.Patches
 		
 					var prefabName = __result.name;
 					if (prefabName == null || !prefabName.Contains("_egg")) return;
+
+					if (zdo != null && zdo.GetInt("quality") != 0) return;
 
 
 					// Falls back to the object's own position when no ZDO is passed.

@@ -17,11 +17,10 @@ namespace MajesticChickens.Registration
         public static ConfigEntry<T> LocalConfig<T>(string section, string key, T defaultValue, string description)
         {
 
-            // The cast selects Unity's overloaded equality, so a destroyed plugin object also
-            // counts as null. The method then returns null, and callers must check that before
-            // reading Value.
-            if ((UnityEngine.Object)MajesticChickensPlugin.context == (UnityEngine.Object)null)
-                return (ConfigEntry<T>)null;
+            // Unity's overloaded equality makes a destroyed plugin object also count as null. The
+            // method then returns null, and callers must check that before reading Value.
+            if (MajesticChickensPlugin.context == null)
+                return null;
             return MajesticChickensPlugin.context.Config.Bind<T>(section, key, defaultValue, description);
         }
         /// <summary>
@@ -31,8 +30,8 @@ namespace MajesticChickens.Registration
         public static ConfigEntry<T> LocalConfig<T>(string section, string key, T defaultValue, ConfigDescription description)
         {
 
-            if ((UnityEngine.Object)MajesticChickensPlugin.context == (UnityEngine.Object)null || MajesticChickensPlugin.context.Config == null )
-                return (ConfigEntry<T>)null;
+            if (MajesticChickensPlugin.context == null || MajesticChickensPlugin.context.Config == null )
+                return null;
             return MajesticChickensPlugin.context.Config.Bind<T>(section, key, defaultValue, description);
         }
 
@@ -44,8 +43,8 @@ namespace MajesticChickens.Registration
         public static ConfigEntry<T> SyncConfig<T>(string section, string key, T defaultValue, string description)
         {
 
-            if ((UnityEngine.Object)MajesticChickensPlugin.context == (UnityEngine.Object)null)
-                return (ConfigEntry<T>)null;
+            if (MajesticChickensPlugin.context == null)
+                return null;
             return MajesticChickensPlugin.context.config<T>(section, key, defaultValue, description, true);
         }
 

@@ -12,7 +12,7 @@ namespace MajesticChickens.Patches
     /// Creatures that the seed bag can command. Every prefab listed here needs a Tameable
     /// component, because the loop below reads it without a null check.
     /// </summary>
-    private static readonly HashSet<string> LIST = new HashSet<string>
+    private static readonly HashSet<string> CommandablePrefabs = new HashSet<string>
     {
         "mc_chicken_white",
         "mc_chicken_black",
@@ -47,15 +47,14 @@ namespace MajesticChickens.Patches
                 // The arguments are the player's ZDOID and true to follow or false to stop. Every
                 // receiver changes its AI, while only the owner stores the player name under
                 // "follow", or clears it.
-                __instance.m_nview.Register("Cookie_ForceFollow", (long sender, ZDOID id, bool tf) =>
+                __instance.m_nview.Register("Cookie_ForceFollow", (long sender, ZDOID id, bool follow) =>
                 {
-                    // Add null check for Player
                     try
                     {
                         var player = __instance.GetPlayer(id);
                         if (player == null) return;
 
-                        if (tf)
+                        if (follow)
                         {
                             __instance.m_monsterAI.ResetPatrolPoint();
                             __instance.m_monsterAI.SetFollowTarget(player.gameObject);
@@ -103,13 +102,9 @@ namespace MajesticChickens.Patches
 
             MessageHud.instance.ShowMessage(MessageHud.MessageType.Center, message); // Show message
             
-            var allObjects = Character.GetAllCharacters().ToList(); // Find all Characters
-
             // The 5 m limit is inclusive, so a creature at exactly 5 m is included.
-            var objects = allObjects.Where(x => // find all listed creatures within 5 meters of the player
-                LIST.Contains(global::Utils.GetPrefabName(x.gameObject)) && Vector3.Distance(x.transform.position, Player.m_localPlayer.transform.position) <= 5f);
-
-            var characters = objects.ToList(); // make it into a list 
+            var characters = Character.GetAllCharacters().Where(x => // find all listed creatures within 5 meters of the player
+                CommandablePrefabs.Contains(global::Utils.GetPrefabName(x.gameObject)) && Vector3.Distance(x.transform.position, Player.m_localPlayer.transform.position) <= 5f).ToList();
 
             foreach (var character in characters) // start if foreach loop
             {

@@ -64,9 +64,7 @@ namespace MajesticChickens.Patches
 
                 if (BaseAI.BaseAIInstances == null) return;
 
-                var allInstances = BaseAI.BaseAIInstances;
-
-                foreach (var baseai in allInstances)
+                foreach (var baseai in BaseAI.BaseAIInstances)
                 {
                     if (baseai == null) continue;
 

@@ -79,7 +79,7 @@ namespace MajesticChickens.Patches
 				if (WearHatPrefabsDict.TryGetValue(item.m_dropPrefab.name, out var hatPrefab))
 				{
 					// Sent to everybody so each client attaches the model locally.
-					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddHat", new object[] { hatPrefab });
+					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddHat", hatPrefab);
 					__result = true;
 					return false;
 				}
@@ -87,7 +87,7 @@ namespace MajesticChickens.Patches
 			
 				if (WearHandsPrefabsDict.TryGetValue(item.m_dropPrefab.name, out var handsPrefab))
 				{
-					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddHands", new object[] { handsPrefab });
+					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddHands", handsPrefab);
 					__result = true;
 					return false;
 				}
@@ -95,7 +95,7 @@ namespace MajesticChickens.Patches
 			
 				if (WearFeetPrefabsDict.TryGetValue(item.m_dropPrefab.name, out var feetPrefab))
 				{
-					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddFeet", new object[] { feetPrefab });
+					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddFeet", feetPrefab);
 					__result = true;
 					return false;
 				}
@@ -103,7 +103,7 @@ namespace MajesticChickens.Patches
 				
 				if (WearChestPrefabsDict.TryGetValue(item.m_dropPrefab.name, out var chestPrefab))
 				{
-					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddChest", new object[] { chestPrefab });
+					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddChest", chestPrefab);
 					__result = true;
 					return false;
 				}
@@ -111,7 +111,7 @@ namespace MajesticChickens.Patches
 
 				if (WearBackPrefabsDict.TryGetValue(item.m_dropPrefab.name, out var backPrefab))
 				{
-					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddBack", new object[] { backPrefab });
+					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddBack", backPrefab);
 					__result = true;
 					return false;
 				}
@@ -119,7 +119,7 @@ namespace MajesticChickens.Patches
 			
 				if (WearButtPrefabsDict.TryGetValue(item.m_dropPrefab.name, out var buttPrefab))
 				{
-					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddButt", new object[] { buttPrefab });
+					__instance.m_nview.InvokeRPC(ZNetView.Everybody, "Cookie_AddButt", buttPrefab);
 					__result = true;
 					return false;
 				}

@@ -11,8 +11,7 @@ namespace MajesticChickens.Utils
         internal static string GetLocalized(CreatureManager.Creature creature)
         {
             string charname = creature.Prefab.GetComponent<Character>().m_name;
-            string localized = Localization.instance.Localize(charname).Trim();
-            return localized;
+            return Localization.instance.Localize(charname).Trim();
         }
     }
 }

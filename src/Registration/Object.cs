@@ -12,7 +12,7 @@ namespace MajesticChickens.Registration
         public static GameObject ChickenDvergerHat { get; private set; }
         public static GameObject ChickenIronHat { get; private set; }
         public static GameObject ChickenYuleHat { get; private set; }
-        public static GameObject ChickenYuleChat { get; private set; }
+        public static GameObject ChickenYulecHat { get; private set; }
 
         public static void RegisterAll(string bundleName)
         {
@@ -30,7 +30,7 @@ namespace MajesticChickens.Registration
             ChickenDvergerHat = PieceManager.PiecePrefabManager.RegisterPrefab(bundleName, "chickendvergerhat", "assets");
             ChickenIronHat = PieceManager.PiecePrefabManager.RegisterPrefab(bundleName, "chickenironhat", "assets");
             ChickenYuleHat = PieceManager.PiecePrefabManager.RegisterPrefab(bundleName, "chickenyulehat", "assets");
-            ChickenYuleChat = PieceManager.PiecePrefabManager.RegisterPrefab(bundleName, "chickenyulechat", "assets");
+            ChickenYulecHat = PieceManager.PiecePrefabManager.RegisterPrefab(bundleName, "chickenyulechat", "assets");
         }
     }
 }
